@@ -29,6 +29,8 @@ namespace Example
             Player.Reset();
             Content.Create();
             Menus.Register();
+            Fight.Register();
+            Campaign.Register();
         }
     }
 }

@@ -59,7 +59,7 @@ public class LevelSelectButton : MonoBehaviour
         none
     }
 
-    public System.Type GetController(ControllerType type)
+    public static System.Type GetController(ControllerType type)
     {
         switch (type)
         {

@@ -43,6 +43,8 @@ namespace UnityEngine
 
         public static void Run(TextReader input)
         {
+            // The first frame builds the scene loaded before the loop, the second starts it.
+            Frame();
             Frame();
             string line;
             while ((line = input.ReadLine()) != null && Command(line)) { }

@@ -1,0 +1,39 @@
+using UnityEngine;
+
+/// <summary>
+/// Speed multiplier tagged with a char id, so a specific boost can later be found and removed by
+/// that id.
+/// </summary>
+public class SpeedMultiplier
+{
+    private float multiplier;
+    private char id;
+
+    public SpeedMultiplier(float multiplier, char id)
+    {
+        this.multiplier = multiplier;
+        this.id = id;
+    }
+
+    public void ChangeSpeed(SpeedMultiplier dm)
+    {
+        // Only the value is copied. The id stays the same, so an existing entry can be refreshed
+        // in place.
+        multiplier = dm.multiplier;
+    }
+
+    public float Multiplier
+    {
+        get { return multiplier; }
+    }
+
+    public bool SameID(SpeedMultiplier dm)
+    {
+        return dm.id == id;
+    }
+
+    public bool SameID(char id)
+    {
+        return this.id == id;
+    }
+}
