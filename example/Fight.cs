@@ -151,6 +151,7 @@ namespace Example
             resumeButton.pauseMenu = gc.pauseMenu;
             resume.onClick.AddListener(resumeButton.Resume);
             Menus.Nav("Quit", "Home", gc.pauseMenu.transform);
+            Boss.Crates(gc);
             return gc;
         }
 

@@ -31,6 +31,7 @@ namespace Example
             Menus.Register();
             Fight.Register();
             Campaign.Register();
+            Boss.Register();
         }
     }
 }

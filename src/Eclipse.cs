@@ -331,7 +331,7 @@ public class Eclipse : Ninja
         {
             Projectile newLaser = MonoBehaviour.Instantiate(laser, 
                 eclipse.transform.position, 
-                Quaternion.Euler(0,0,180f - Vector2.SignedAngle(eclipse.transform.position, eclipse.otherNinja.transform.position)));
+                Quaternion.Euler(0,0,180f - Vector2.SignedAngle(eclipse.otherNinja.transform.position - eclipse.transform.position, Vector2.left)));
             // The three false flags are passed to Init, whose code is not shown here.
             newLaser.Init(eclipse.gameObject, false, false, false);
             GameControl.Instance.cs.PerkShake();
