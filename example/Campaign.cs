@@ -116,7 +116,7 @@ namespace Example
             TopBar bar = Menus.Bar();
             WeaponDisplayManager weapons = Build.Add<WeaponDisplayManager>("Weapons");
             weapons.selection = true;
-            weapons.displayTemplate = WeaponTemplate();
+            weapons.displayTemplate = Fight.WeaponDisplay(Build.Prefab("Weapon"));
             WeaponSidePanel weaponPanel = Build.Add<WeaponSidePanel>("WeaponPanel");
             weaponPanel.text = Build.Text("WeaponName", weaponPanel.transform);
             weaponPanel.image = Build.Image("WeaponCard", weaponPanel.transform);
@@ -136,7 +136,7 @@ namespace Example
 
             SuitDisplayManager suits = Build.Add<SuitDisplayManager>("Suits");
             suits.selection = true;
-            suits.displayTemplate = SuitTemplate();
+            suits.displayTemplate = Fight.SuitDisplay(Build.Prefab("Suit"));
             SuitSidePanel suitPanel = Build.Add<SuitSidePanel>("SuitPanel");
             suitPanel.text = Build.Text("SuitName", suitPanel.transform);
             suitPanel.image = Build.Image("SuitImage", suitPanel.transform);
@@ -146,32 +146,6 @@ namespace Example
             names.weapons = weapons;
             names.suits = suits;
             Menus.Nav("Back", "Home");
-        }
-
-        public static WeaponDisplay WeaponTemplate()
-        {
-            WeaponDisplay display = Build.Prefab("Weapon", typeof(WeaponDisplay)).GetComponent<WeaponDisplay>();
-            Transform t = display.transform;
-            display.background = Build.Image("Background", t);
-            display.card = Build.Image("Card", t);
-            display.nameTxt = Build.Text("Name", t);
-            display.levelTxt = Build.Text("Level", t);
-            display.lockedImage = Build.Prefab("Locked", typeof(Image)).GetComponent<Image>();
-            display.switchSuccessful = Build.Sound("SwitchSound", t);
-            display.switchFailed = Build.Sound("LockedSound", t);
-            return display;
-        }
-
-        public static SuitDisplay SuitTemplate()
-        {
-            SuitDisplay display = Build.Prefab("Suit", typeof(SuitDisplay)).GetComponent<SuitDisplay>();
-            Transform t = display.transform;
-            display.background = Build.Image("Background", t);
-            display.image = Build.Image("Image", t);
-            display.nameTxt = Build.Text("Name", t);
-            display.switchSuccessful = Build.Sound("SwitchSound", t);
-            display.switchFailed = Build.Sound("LockedSound", t);
-            return display;
         }
 
         static void Cutscene()

@@ -71,7 +71,7 @@ namespace Example
             Menus.Nav("Back", "Home");
         }
 
-        static SuitDisplay SuitDisplay(GameObject go)
+        public static SuitDisplay SuitDisplay(GameObject go)
         {
             SuitDisplay display = go.AddComponent<SuitDisplay>();
             display.background = go.AddComponent<Image>();
@@ -82,7 +82,7 @@ namespace Example
             return display;
         }
 
-        static WeaponDisplay WeaponDisplay(GameObject go)
+        public static WeaponDisplay WeaponDisplay(GameObject go)
         {
             WeaponDisplay display = go.AddComponent<WeaponDisplay>();
             display.background = go.AddComponent<Image>();

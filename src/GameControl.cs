@@ -81,8 +81,8 @@ public class GameControl : MonoBehaviour
 
     /// <summary>
     /// Player one wins when player two is the loser. A win pays the package into GameState and
-    /// unlocks the next level before saving; time stays frozen until the player leaves. Only the
-    /// first defeat counts when both fall in one step.
+    /// unlocks the next level before saving. The fighters stop, but time runs on so that the win
+    /// screen's top bar can count up. Only the first defeat counts when both fall in one step.
     /// </summary>
     public void EndFight(Ninja loser)
     {
@@ -116,7 +116,14 @@ public class GameControl : MonoBehaviour
             save.Save();
         }
         Instantiate(package.won ? package.winObjectToSpawn : package.lossObjectToSpawn);
-        tc.FreezeTime();
+        foreach (Ninja ninja in new[] { p1Ninja, p2Ninja })
+        {
+            ninja.enabled = false;
+            foreach (Weapon weapon in ninja.weaponDataScript.weaponScripts)
+            {
+                weapon.enabled = false;
+            }
+        }
     }
 
     /// <summary>

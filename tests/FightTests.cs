@@ -81,8 +81,8 @@ public class FightTests
         Assert.True(GameState.Instance.gameOverPackage.won);
         Assert.NotNull(GameObject.Find("WinPanel(Clone)"));
         Assert.Equal(gold + payout, GameState.Instance.gold);
-        Player.Wait(1);
-        Assert.Equal(0, Time.timeScale);
+        Player.Wait(2);
+        Assert.Equal((gold + payout).ToString(), GameObject.Find("Gold").GetComponent<Text>().text);
         Player.Command("click Home");
         Assert.Equal("Home", SceneManager.GetActiveScene().name);
         Assert.Equal(1, Time.timeScale);
