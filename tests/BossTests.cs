@@ -7,21 +7,12 @@ using Xunit;
 
 public class BossTests
 {
-    static void Start()
-    {
-        Application.persistentDataPath = Directory.CreateTempSubdirectory().FullName;
-        Game.Setup();
-        Random.InitState(1);
-    }
-
     // A duel in the Dojo against an idle player 2.
     static GameControl Dojo()
     {
-        Start();
+        TestGame.Start();
         GameState.Instance.p2Controller = typeof(EmptyController);
-        SceneManager.LoadScene("Dojo");
-        Player.Frame();
-        Player.Frame();
+        TestGame.Open("Dojo");
         return GameControl.Instance;
     }
 
@@ -35,7 +26,7 @@ public class BossTests
     // Level 45 from its briefing, as the next level to clear.
     static GameControl Level45()
     {
-        Start();
+        TestGame.Start();
         GameState.Instance.activeLevel = 45;
         SaveGame.Instance.currentLevel = 44;
         SceneManager.LoadScene("LevelMenu");

@@ -5,26 +5,10 @@ using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Xunit;
+using static TestGame;
 
 public class CampaignTests
 {
-    // A fresh start (or a restart on the given save folder), then the scene.
-    static string Start(string scene, string folder = null)
-    {
-        Application.persistentDataPath = folder ?? Directory.CreateTempSubdirectory().FullName;
-        Game.Setup();
-        Open(scene);
-        return Application.persistentDataPath;
-    }
-
-    static void Open(string scene)
-    {
-        SceneManager.LoadScene(scene);
-        Player.Frame();
-        Player.Frame();
-    }
-
-    static string Text(string name) => GameObject.Find(name).GetComponent<Text>().text;
     static bool Clickable(string name) => GameObject.Find(name).GetComponent<Button>().interactable;
     static SaveGame Save => SaveGame.Instance;
     static GameState State => GameState.Instance;

@@ -13,12 +13,7 @@ public class FightTests
 {
     static SelectMenuControl Menu()
     {
-        Application.persistentDataPath = Directory.CreateTempSubdirectory().FullName;
-        Game.Setup();
-        UnityEngine.Random.InitState(1);
-        SceneManager.LoadScene("CustomDuel");
-        Player.Frame();
-        Player.Frame();
+        TestGame.Start("CustomDuel");
         return SelectMenuControl.Instance;
     }
 

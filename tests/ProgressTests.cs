@@ -8,30 +8,10 @@ using UnityEngine.Purchasing;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Xunit;
+using static TestGame;
 
 public class ProgressTests
 {
-    // A fresh start (or a restart on the given save folder), then the scene.
-    static string Start(string scene, string folder = null)
-    {
-        Application.persistentDataPath = folder ?? Directory.CreateTempSubdirectory().FullName;
-        Game.Setup();
-        Open(scene);
-        return Application.persistentDataPath;
-    }
-
-    static void Open(string scene)
-    {
-        SceneManager.LoadScene(scene);
-        Player.Frame();
-        Player.Frame();
-    }
-
-    static string Text(string name)
-    {
-        return GameObject.Find(name).GetComponent<Text>().text;
-    }
-
     static int Gold => GameState.Instance.gold;
 
     [Fact]
