@@ -31,11 +31,8 @@ public class BossTests
         SaveGame.Instance.currentLevel = 44;
         SceneManager.LoadScene("LevelMenu");
         Player.Frame();
-        Player.Frame();
         Player.Command("click Go");
         Player.Command("click Go");
-        Player.Frame();
-        Player.Frame();
         return GameControl.Instance;
     }
 

@@ -18,10 +18,8 @@ public class CampaignTests
     {
         Open("LevelSelect");
         Player.Command("click Level" + level);
-        Player.Frame();
         Player.Command("click Go");
         Player.Command("click Go");
-        Player.Frame();
     }
 
     static void Win()
@@ -62,7 +60,6 @@ public class CampaignTests
         Player.Command("click PrevChapter");
         Assert.Equal(3, Save.chapterNumber);
         Player.Command("click Level45");
-        Player.Frame();
         Assert.Equal(("LevelMenu", 45), (SceneManager.GetActiveScene().name, State.activeLevel));
     }
 
@@ -71,7 +68,6 @@ public class CampaignTests
     {
         Start("LevelSelect");
         Player.Command("click Level1");
-        Player.Frame();
         Transform dialogue = GameObject.Find("Dialogue").transform;
         Assert.Equal(1, dialogue.childCount);
         Assert.Equal(("Skip", "20", "200", "None", "Easy"), (Text("GoText"), Text("RewardGold"), Text("RewardSilver"), Text("RewardWeapon"), Text("Difficulty")));
@@ -79,7 +75,6 @@ public class CampaignTests
         Assert.Equal(new[] { "CardL(Clone)", "CardR(Clone)", "CardR(Clone)" }, new[] { 0, 1, 2 }.Select(i => dialogue.GetChild(i).name));
         Assert.Equal("Go!", Text("GoText"));
         Player.Command("click Go");
-        Player.Frame();
         Assert.Equal("Dojo", SceneManager.GetActiveScene().name);
         Assert.Equal((60f, 0.5f, 0.9f, 1, 0), (State.p2Health, State.p2AttackPercentage, State.p2AIReactionTime, State.p2SuitId, State.p2WeaponId));
         Assert.Equal(typeof(BaseAIController), State.p2Controller);
@@ -139,7 +134,6 @@ public class CampaignTests
         Win();
         Assert.Equal((1, gold + 20), (Save.currentLevel, State.gold));
         Player.Command("click Retry");
-        Player.Frame();
         Assert.Equal((5, 50), (State.gameOverPackage.gold, State.gameOverPackage.silver));
         Win();
         Assert.Equal((1, gold + 25), (Save.currentLevel, State.gold));
@@ -155,7 +149,6 @@ public class CampaignTests
         Play(1);
         Win();
         Player.Command("click Continue");
-        Player.Frame();
         Assert.Equal("EclipseCutscene", SceneManager.GetActiveScene().name);
         Image top = GameObject.Find("TopImage").GetComponent<Image>();
         Assert.Equal("Eclipse falls", top.sprite.name);

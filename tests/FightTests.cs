@@ -20,7 +20,6 @@ public class FightTests
     static GameControl Go()
     {
         Player.Command("click Go");
-        Player.Frame();
         return GameControl.Instance;
     }
 
@@ -98,7 +97,6 @@ public class FightTests
         Assert.Equal(0, gc.p1Ninja.health);
 
         Player.Command("click Retry");
-        Player.Frame();
         gc = GameControl.Instance;
         Assert.Equal(arena, SceneManager.GetActiveScene().name);
         Assert.Equal(29.99f, gc.p1Ninja.health, 3);

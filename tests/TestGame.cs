@@ -27,7 +27,6 @@ static class TestGame
     {
         SceneManager.LoadScene(scene);
         Player.Frame();
-        Player.Frame();
     }
 
     public static string Text(string name) => GameObject.Find(name).GetComponent<Text>().text;

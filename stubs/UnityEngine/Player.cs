@@ -34,17 +34,23 @@ namespace UnityEngine
             return go;
         }
 
-        public static void Frame() { World.Frame(); }
+        /// <summary>
+        /// One frame. A frame that loads a scene is followed by the new scene's first frame, as in
+        /// Unity, where its Starts and first Update run before input reaches it.
+        /// </summary>
+        public static void Frame()
+        {
+            while (World.Frame()) { }
+        }
 
         public static void Wait(float seconds)
         {
-            for (int i = 0; i < Mathf.RoundToInt(seconds * 60); i++) World.Frame();
+            for (int i = 0; i < Mathf.RoundToInt(seconds * 60); i++) Frame();
         }
 
         public static void Run(TextReader input)
         {
-            // The first frame builds the scene loaded before the loop, the second starts it.
-            Frame();
+            // Builds and starts the scene loaded before the loop.
             Frame();
             string line;
             while ((line = input.ReadLine()) != null && Command(line)) { }
