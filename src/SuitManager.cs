@@ -4,68 +4,69 @@ using UnityEngine;
 /// <summary>
 /// Every suit of the game.
 /// </summary>
-public class SuitManager : MonoBehaviour
-{
-    [System.Serializable]
-    public class SuitInfo
-    {
-        public int identifier;
-        public string name;
 
-        public Sprite Image
-        {
-            get { return SuitImageManager.Instance.GetImage(identifier); }
-        }
-    }
 
-    public SuitInfo[] suits;
+public class SuitManager : MonoBehaviour {
 
-    static SuitManager instance;
 
-    public static SuitManager Instance
-    {
-        get { return instance; }
-    }
+	[System.Serializable]
+	public class SuitInfo{
+		public int identifier;
+		public string name;
 
-    void Awake()
-    {
-        if (instance != null)
-        {
-            Destroy(this);
-            return;
-        }
-        instance = this;
-    }
+		public Sprite Image
+		{
+			get{ return SuitImageManager.Instance.GetImage (identifier); }
+		}
+	}
 
-    void Start()
-    {
-        this.enabled = false;
-    }
 
-    public SuitInfo GetSuit(int id)
-    {
-        foreach (SuitInfo info in suits)
-        {
-            if (info.identifier == id)
-            {
-                return info;
-            }
-        }
-        return null;
-    }
+	public SuitInfo[] suits;
+	static SuitManager instance;
 
-    public SuitInfo[] GetOwnedSuits()
-    {
-        return suits.Where(s => SaveGame.Instance.GetSuitSave(s.identifier).owned).ToArray();
-    }
+	public static SuitManager Instance
+	{
+		get{ return instance; }
+	}
 
-    public SuitInfo[] SortedSuits
-    {
-        get { return suits.OrderBy(s => s.identifier).ToArray(); }
-    }
+	void Awake(){
+		if (instance != null) {
+			Destroy (this);
+			return;
+		}
 
-    public SuitInfo[] OwnedSortedSuits
-    {
-        get { return GetOwnedSuits().OrderBy(s => s.identifier).ToArray(); }
-    }
+		instance = this;
+	}
+
+	// Use this for initialization
+	void Start () {
+		this.enabled = false;
+	}
+	
+
+	public SuitInfo GetSuit(int id)
+	{
+		foreach (SuitInfo info in suits) {
+			if (info.identifier == id) {
+				return info;
+			}
+		}
+		return null;
+	}
+
+	public SuitInfo[] GetOwnedSuits()
+	{
+		return suits.Where (s => SaveGame.Instance.GetSuitSave (s.identifier).owned).ToArray ();
+	}
+
+	public SuitInfo[] SortedSuits
+	{
+		get{ return suits.OrderBy (s => s.identifier).ToArray (); }
+	}
+
+	public SuitInfo[] OwnedSortedSuits
+	{
+		get{ return GetOwnedSuits ().OrderBy (s => s.identifier).ToArray (); }
+	}
+
 }

@@ -80,13 +80,38 @@ public class BossTests
     }
 
     [Fact]
-    public void HealthCrateHealsAtOnce()
+    public void HealthCrateHealsAtOnceUpToFullHealth()
     {
         Ninja ninja = Dojo().p1Ninja;
-        ninja.health = 50;
+        ninja.health = ninja.maxHealth - 5;
         Drop("HealthCrate", ninja);
         Player.Wait(1.5f);
-        Assert.Equal(65, ninja.health);
+        Assert.Equal(ninja.maxHealth, ninja.health);
+    }
+
+    [Fact]
+    public void SpeedCrateQuickensRunningDefenceCrateHalvesDamage()
+    {
+        Ninja ninja = Dojo().p1Ninja;
+        float Run()
+        {
+            float x = ninja.transform.position.x;
+            Player.Command("press P1Right");
+            Player.Wait(0.25f);
+            Player.Command("release P1Right");
+            return ninja.transform.position.x - x;
+        }
+        Player.Wait(0.5f);
+        float normal = Run();
+        Drop("SpeedCrate", ninja);
+        Player.Wait(1.5f);
+        Assert.Equal(1.25f * normal, Run(), 3);
+
+        Drop("DefenceCrate", ninja);
+        Player.Wait(1.5f);
+        float health = ninja.health;
+        ninja.TakeDamage(10);
+        Assert.Equal(health - 5, ninja.health, 3);
     }
 
     [Fact]

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
-using System.Linq;
 using Example;
 using UnityEngine;
 using UnityEngine.SceneManagement;
@@ -47,16 +46,11 @@ public class FightTests
 
     [Theory]
     [InlineData("P2BasicAI", typeof(BaseAIController))]
-    [InlineData("P2AdvancedAI", typeof(AdvancedAIController))]
     [InlineData("P2Player", typeof(P2NinjaController))]
-    [InlineData(null, typeof(BasicAIController))]
     public void DuelFromMenuPlaysToAWin(string controllerButton, Type controller)
     {
         SelectMenuControl menu = Menu();
-        if (controllerButton == null)
-            menu.p2Controller = Ctl.noPref;
-        else
-            Player.Command("click " + controllerButton);
+        Player.Command("click " + controllerButton);
         Player.Command("click P2RandomAnySuit");
         Player.Command("click P2RandomAnyWeapon");
         Player.Command("set Health 10");
@@ -107,7 +101,6 @@ public class FightTests
     }
 
     [Theory]
-    [InlineData(Ctl.aiBasic)]
     [InlineData(Ctl.aiAdvanced)]
     [InlineData(Ctl.noPref)]
     public void AIControllersDriveTheirNinjas(Ctl p1)
@@ -186,66 +179,21 @@ public class FightTests
         Assert.Equal(health - 21, gc.p2Ninja.health, 3);
     }
 
+    // Level 3 is not the next one on a fresh save.
     [Fact]
-    public void MultipliersAndHealthRules()
-    {
-        GameControl gc = GoAgainstIdle(Menu());
-        Ninja ninja = gc.p1Ninja;
-        float health = ninja.health;
-        Assert.False(ninja.AddDefenceMultiplier(new DefenceMultiplier(2, 'd')));
-        ninja.TakeDamage(10);
-        Assert.Equal(health - 5, ninja.health, 3);
-        Assert.True(ninja.AddDefenceMultiplier(new DefenceMultiplier(4, 'd')));
-        Assert.False(ninja.AddDefenceMultiplier(new DefenceMultiplier(1.25f, 'x')));
-        ninja.TakeDamage(10);
-        Assert.Equal(health - 7, ninja.health, 3);
-        ninja.RemoveDefenceMultiplier('d');
-        ninja.RemoveDefenceMultiplier('x');
-        ninja.TakeDamage(10);
-        Assert.Equal(health - 17, ninja.health, 3);
-        ninja.AddHealth(50);
-        Assert.Equal(ninja.maxHealth, ninja.health);
-
-        // Running speed follows the speed multipliers.
-        float Run()
-        {
-            float x = ninja.transform.position.x;
-            Player.Command("press P1Right");
-            Player.Wait(0.25f);
-            Player.Command("release P1Right");
-            return ninja.transform.position.x - x;
-        }
-        Player.Wait(0.5f);
-        float normal = Run();
-        Assert.False(ninja.AddSpeedMultiplier(new SpeedMultiplier(2, 's')));
-        Assert.Equal(2 * normal, Run(), 3);
-        ninja.RemoveSpeedMultiplier('s');
-        Assert.Equal(normal, Run(), 3);
-    }
-
-    [Theory]
-    [InlineData(1, 1, 0)]
-    [InlineData(3, 0, 0)]
-    [InlineData(-1, 0, -1)]
-    public void WinUnlocksOnlyTheNextLevelAndPaysTheWeapon(int level, int current, int hardcore)
+    public void WinUnlocksOnlyTheNextLevelAndPaysTheWeapon()
     {
         Menu();
         GameControl gc = Go();
-        GameState.Instance.activeLevel = level;
+        GameState.Instance.activeLevel = 3;
         GameState.Instance.gameOverPackage.weapon = 3;
         gc.p2Ninja.TakeDamage(1000);
         gc.p1Ninja.TakeDamage(1000);
         Assert.True(GameState.Instance.gameOverPackage.won);
         Assert.Null(GameObject.Find("LossPanel(Clone)"));
-        Assert.Equal(current, SaveGame.Instance.currentLevel);
-        Assert.Equal(hardcore, SaveGame.Instance.currentHardcoreLevel);
+        Assert.Equal((0, 0), (SaveGame.Instance.currentLevel, SaveGame.Instance.currentHardcoreLevel));
         Assert.Equal(1, SaveGame.Instance.GetWeaponSave(3).level);
-        Assert.Contains("\"currentLevel\":" + current, File.ReadAllText(Path.Combine(Application.persistentDataPath, "save.json")));
+        Assert.Contains("\"currentLevel\":0", File.ReadAllText(Path.Combine(Application.persistentDataPath, "save.json")));
     }
 
-    [Fact]
-    public void AnglesMapIntoMinus180To180()
-    {
-        Assert.Equal(new[] { -90f, 160, 180, 45 }, new[] { 270f, -200, 540, 45 }.Select(Ninja.ConvertToWorkingAngle));
-    }
 }

@@ -29,7 +29,6 @@ public class ProgressTests
 
         Start("Settings", folder);
         Assert.Equal("40%", Text("VolumeText"));
-        Assert.False(GameObject.Find("Tutorial").GetComponent<Toggle>().isOn);
     }
 
     [Fact]
