@@ -4,29 +4,12 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-    public enum ForceMode2D { Force, Impulse }
-
     public class Rigidbody2D : Component
     {
         public Vector2 velocity;
         public float angularVelocity;
         public float gravityScale = 1;
-        public float mass = 1;
         public bool isKinematic;
-        public bool freezeRotation;
-
-        public Vector2 position { get { return transform.position; } set { transform.position = value; } }
-        public float rotation { get { return transform.eulerAngles.z; } set { transform.rotation = Quaternion.Euler(0, 0, value); } }
-
-        public void AddForce(Vector2 force, ForceMode2D mode = ForceMode2D.Force)
-        {
-            velocity += force / mass * (mode == ForceMode2D.Impulse ? 1 : Time.fixedDeltaTime);
-        }
-
-        public void AddTorque(float torque, ForceMode2D mode = ForceMode2D.Force)
-        {
-            angularVelocity += torque / mass * (mode == ForceMode2D.Impulse ? 1 : Time.fixedDeltaTime);
-        }
     }
 
     public class Collider2D : Behaviour
@@ -72,10 +55,7 @@ namespace UnityEngine
     public class Collision2D
     {
         public Collider2D collider { get; internal set; }
-        public Collider2D otherCollider { get; internal set; }
-        public Vector2 relativeVelocity { get; internal set; }
         public GameObject gameObject { get { return collider.gameObject; } }
-        public Transform transform { get { return collider.transform; } }
         public Rigidbody2D rigidbody { get { return collider.attachedRigidbody; } }
     }
 
@@ -129,7 +109,7 @@ namespace UnityEngine
             {
                 if (!body.isKinematic) body.velocity += gravity * body.gravityScale * dt;
                 body.transform.position += (Vector3)(body.velocity * dt);
-                if (!body.freezeRotation) body.transform.rotation = Quaternion.Euler(0, 0, body.transform.eulerAngles.z + body.angularVelocity * dt);
+                body.transform.rotation = Quaternion.Euler(0, 0, body.transform.eulerAngles.z + body.angularVelocity * dt);
                 if (body.isKinematic) continue;
                 foreach (Collider2D own in colliders)
                 {
@@ -175,10 +155,8 @@ namespace UnityEngine
 
         static void Tell(Collider2D a, Collider2D b, string message)
         {
-            Vector2 va = a.attachedRigidbody == null ? Vector2.zero : a.attachedRigidbody.velocity;
-            Vector2 vb = b.attachedRigidbody == null ? Vector2.zero : b.attachedRigidbody.velocity;
-            Send(a, new Collision2D { collider = b, otherCollider = a, relativeVelocity = vb - va }, message);
-            Send(b, new Collision2D { collider = a, otherCollider = b, relativeVelocity = va - vb }, message);
+            Send(a, new Collision2D { collider = b }, message);
+            Send(b, new Collision2D { collider = a }, message);
         }
 
         /// <summary>Physics messages reach disabled scripts too, as in Unity.</summary>
