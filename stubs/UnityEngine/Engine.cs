@@ -14,7 +14,6 @@ namespace UnityEngine
         public static float fixedDeltaTime { get { return deltaTime; } }
         public static float unscaledDeltaTime { get { return frame; } }
         public static float time { get; private set; }
-        public static float unscaledTime { get { return frameCount * frame; } }
         public static float realtimeSinceStartup { get { return frameCount * frame; } }
         public static int frameCount { get; private set; }
 
@@ -46,37 +45,16 @@ namespace UnityEngine
     {
         public Sprite sprite;
         public Color color = Color.white;
-        public bool flipX, flipY;
-        public int sortingOrder;
     }
 
     public class Camera : Behaviour
     {
         public float orthographicSize = 5;
         public float aspect = 16f / 9f;
-        public Color backgroundColor = Color.black;
-
-        public static Camera main
-        {
-            get
-            {
-                foreach (GameObject go in World.all)
-                {
-                    Camera c = go.GetComponent<Camera>();
-                    if (c != null && c.isActiveAndEnabled) return c;
-                }
-                return null;
-            }
-        }
     }
-
-    public class AudioClip : Object { }
 
     public class AudioSource : Behaviour
     {
-        public AudioClip clip;
-        public float volume = 1;
-        public bool loop;
         public bool isPlaying { get; private set; }
 
         public void Play()
@@ -84,8 +62,6 @@ namespace UnityEngine
             isPlaying = true;
             Player.Out.WriteLine("sound " + name);
         }
-
-        public void Stop() { isPlaying = false; }
     }
 
     public static class AudioListener
@@ -114,13 +90,6 @@ namespace UnityEngine
         }
 
         public static void OpenURL(string url) { Player.Out.WriteLine("open " + url); }
-    }
-
-    public static class Debug
-    {
-        public static void Log(object message) { Player.Out.WriteLine(message); }
-        public static void LogWarning(object message) { Player.Out.WriteLine(message); }
-        public static void LogError(object message) { Player.Out.WriteLine(message); }
     }
 
     public struct Bounds
