@@ -6,14 +6,9 @@ using System.Collections.Generic;
 namespace UnityEngine
 {
     [AttributeUsage(AttributeTargets.Field)] public class SerializeField : Attribute { }
-    [AttributeUsage(AttributeTargets.Field)] public class HideInInspector : Attribute { }
-    [AttributeUsage(AttributeTargets.Field)] public class HeaderAttribute : Attribute { public HeaderAttribute(string header) { } }
-    [AttributeUsage(AttributeTargets.Field)] public class RangeAttribute : Attribute { public RangeAttribute(float min, float max) { } }
 
     public class Object
     {
-        static int nextId;
-        internal readonly int id = ++nextId;
         internal bool destroyed;
 
         string objectName;
@@ -23,8 +18,6 @@ namespace UnityEngine
             get { return this is Component c ? c.gameObject.name : objectName; }
             set { if (this is Component c) c.gameObject.name = value; else objectName = value; }
         }
-
-        public int GetInstanceID() { return id; }
 
         public override string ToString() { return name; }
 
@@ -140,12 +133,6 @@ namespace UnityEngine
             return list.ToArray();
         }
 
-        public T GetComponentInChildren<T>()
-        {
-            T[] all = GetComponentsInChildren<T>();
-            return all.Length > 0 ? all[0] : default(T);
-        }
-
         public T[] GetComponentsInChildren<T>()
         {
             List<T> list = new List<T>(GetComponents<T>());
@@ -173,18 +160,6 @@ namespace UnityEngine
         public Component GetComponent(Type type) { return go.GetComponent(type); }
         public T GetComponent<T>() { return go.GetComponent<T>(); }
         public T[] GetComponents<T>() { return go.GetComponents<T>(); }
-        public T GetComponentInChildren<T>() { return go.GetComponentInChildren<T>(); }
-        public T[] GetComponentsInChildren<T>() { return go.GetComponentsInChildren<T>(); }
-
-        public T GetComponentInParent<T>()
-        {
-            for (Transform t = transform; t != null; t = t.parent)
-            {
-                T found = t.gameObject.GetComponent<T>();
-                if (found != null) return found;
-            }
-            return default(T);
-        }
     }
 
     public class Behaviour : Component
@@ -202,9 +177,5 @@ namespace UnityEngine
         {
             World.invokes.Add(new World.Pending { target = this, method = methodName, due = Time.time + time });
         }
-
-        public void CancelInvoke() { World.invokes.RemoveAll(p => p.target == this); }
-        public void CancelInvoke(string methodName) { World.invokes.RemoveAll(p => p.target == this && p.method == methodName); }
-        public bool IsInvoking(string methodName) { return World.invokes.Exists(p => p.target == this && p.method == methodName); }
     }
 }
