@@ -57,12 +57,12 @@ public class BossTests
         GameObject first = Drop(kind, ninja);
         Player.Wait(1.5f);
         Assert.True(first == null);
-        Assert.NotNull(ninja.transform.Find(boost + "(Clone)"));
+        Assert.Contains(ninja.transform.Cast<Transform>(), child => child.name == boost + "(Clone)");
         GameObject second = Drop(kind, ninja);
         Player.Wait(1.5f);
         Assert.True(second != null);
         Player.Wait(6);
-        Assert.Null(ninja.transform.Find(boost + "(Clone)"));
+        Assert.DoesNotContain(ninja.transform.Cast<Transform>(), child => child.name == boost + "(Clone)");
         GameObject third = Drop(kind, ninja);
         Player.Wait(1.5f);
         Assert.True(third == null);

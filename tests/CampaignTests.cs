@@ -38,7 +38,7 @@ public class CampaignTests
         Assert.Null(GameObject.Find("HardcoreToggle"));
         Assert.True(Clickable("Level1") && Clickable("Level-1"));
         Assert.False(Clickable("Level2") || Clickable("Level-2"));
-        Assert.NotNull(GameObject.Find("Level2").transform.Find("Locked(Clone)"));
+        Assert.Contains(GameObject.Find("Level2").transform.Cast<Transform>(), child => child.name == "Locked(Clone)");
         Player.Command("click PrevChapter");
         Player.Wait(1);
         Assert.Equal((2, -3840f), (Save.chapterNumber, pages.localPosition.x));
@@ -73,10 +73,10 @@ public class CampaignTests
         Player.Command("click Level1");
         Player.Frame();
         Transform dialogue = GameObject.Find("Dialogue").transform;
-        Assert.Equal(1, dialogue.childCount);
+        Assert.Single(dialogue.Cast<Transform>());
         Assert.Equal(("Skip", "20", "200", "None", "Easy"), (Text("GoText"), Text("RewardGold"), Text("RewardSilver"), Text("RewardWeapon"), Text("Difficulty")));
         Player.Command("click Go");
-        Assert.Equal(new[] { "CardL(Clone)", "CardR(Clone)", "CardR(Clone)" }, new[] { 0, 1, 2 }.Select(i => dialogue.GetChild(i).name));
+        Assert.Equal(new[] { "CardL(Clone)", "CardR(Clone)", "CardR(Clone)" }, dialogue.Cast<Transform>().Take(3).Select(child => child.name));
         Assert.Equal("Go!", Text("GoText"));
         Player.Command("click Go");
         Player.Frame();
