@@ -14,8 +14,6 @@ namespace UnityEngine
 
         public Vector3 localPosition { get { return m_LocalPosition; } set { m_LocalPosition = value; } }
         public Vector3 localScale { get { return m_LocalScale; } set { m_LocalScale = value; } }
-        public Quaternion localRotation { get { return Quaternion.Euler(0, 0, m_LocalAngle); } set { m_LocalAngle = value.eulerAngles.z; } }
-        public Vector3 localEulerAngles { get { return localRotation.eulerAngles; } set { m_LocalAngle = value.z; } }
 
         float Angle { get { return (parentTransform is null ? 0 : parentTransform.Angle) + m_LocalAngle; } }
 
@@ -39,7 +37,6 @@ namespace UnityEngine
         }
 
         public Vector3 right { get { return rotation * Vector3.right; } }
-        public Vector3 up { get { return rotation * Vector3.up; } }
 
         public Vector3 TransformPoint(Vector3 p)
         {
@@ -56,17 +53,6 @@ namespace UnityEngine
         public Transform parent { get { return parentTransform; } set { SetParent(value); } }
 
         public Transform root { get { return parentTransform is null ? this : parentTransform.root; } }
-
-        public int childCount { get { return children.Count; } }
-
-        public Transform GetChild(int index) { return children[index]; }
-
-        public Transform Find(string n)
-        {
-            foreach (Transform child in children)
-                if (child.gameObject.name == n) return child;
-            return null;
-        }
 
         public IEnumerator GetEnumerator() { return new List<Transform>(children).GetEnumerator(); }
 
@@ -109,9 +95,5 @@ namespace UnityEngine
         }
     }
 
-    public class RectTransform : Transform
-    {
-        public Vector2 sizeDelta = new Vector2(100, 100);
-        public Vector2 anchoredPosition { get { return localPosition; } set { localPosition = value; } }
-    }
+    public class RectTransform : Transform { }
 }

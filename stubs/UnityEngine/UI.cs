@@ -13,15 +13,12 @@ namespace UnityEngine.Events
     public abstract class UnityEventBase
     {
         [SerializeField] internal List<Delegate> calls = new List<Delegate>();
-
-        public void RemoveAllListeners() { calls.Clear(); }
     }
 
     [Serializable]
     public class UnityEvent : UnityEventBase
     {
         public void AddListener(UnityAction call) { calls.Add(call); }
-        public void RemoveListener(UnityAction call) { calls.Remove(call); }
 
         public void Invoke()
         {
@@ -33,7 +30,6 @@ namespace UnityEngine.Events
     public class UnityEvent<T0> : UnityEventBase
     {
         public void AddListener(UnityAction<T0> call) { calls.Add(call); }
-        public void RemoveListener(UnityAction<T0> call) { calls.Remove(call); }
 
         public void Invoke(T0 arg0)
         {
@@ -65,22 +61,17 @@ namespace UnityEngine.UI
     public class Image : Graphic
     {
         public Sprite sprite;
-        public float fillAmount = 1;
     }
 
     public class Text : Graphic
     {
         public string text = "";
-        public int fontSize = 14;
     }
 
     [Serializable]
     public struct SpriteState
     {
         public Sprite highlightedSprite;
-        public Sprite pressedSprite;
-        public Sprite selectedSprite;
-        public Sprite disabledSprite;
     }
 
     public class Selectable : Behaviour
@@ -156,7 +147,6 @@ namespace UnityEngine.UI
     public class ScrollRect : Behaviour
     {
         public float verticalNormalizedPosition = 1;
-        public float horizontalNormalizedPosition;
     }
 
     public class LayoutGroup : Behaviour { }
