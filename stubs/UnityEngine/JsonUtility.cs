@@ -24,23 +24,10 @@ namespace UnityEngine
                 }
             }
         };
-        static readonly JsonSerializerOptions Pretty = new JsonSerializerOptions(Options) { WriteIndented = true };
 
-        public static string ToJson(object obj) => ToJson(obj, false);
-        public static string ToJson(object obj, bool prettyPrint) =>
-            obj == null ? "" : JsonSerializer.Serialize(obj, obj.GetType(), prettyPrint ? Pretty : Options);
+        public static string ToJson(object obj) =>
+            obj == null ? "" : JsonSerializer.Serialize(obj, obj.GetType(), Options);
         public static T FromJson<T>(string json) => (T)FromJson(json, typeof(T));
         public static object FromJson(string json, Type type) => JsonSerializer.Deserialize(json, type, Options);
-
-        // Only the fields named in the json are overwritten.
-        public static void FromJsonOverwrite(string json, object objectToOverwrite)
-        {
-            using JsonDocument doc = JsonDocument.Parse(json);
-            foreach (JsonProperty p in doc.RootElement.EnumerateObject())
-            {
-                FieldInfo f = objectToOverwrite.GetType().GetField(p.Name, BindingFlags.Public | BindingFlags.Instance);
-                if (f != null) f.SetValue(objectToOverwrite, p.Value.Deserialize(f.FieldType, Options));
-            }
-        }
     }
 }
