@@ -20,12 +20,7 @@ namespace UnityEngine
             return new Quaternion(0, 0, (float)Math.Sin(h), (float)Math.Cos(h));
         }
         public static Quaternion Euler(Vector3 e) => Euler(e.x, e.y, e.z);
-        public static Quaternion AngleAxis(float angle, Vector3 axis) => Euler(0, 0, axis.z < 0 ? -angle : angle);
         public static Quaternion Inverse(Quaternion q) => new Quaternion(-q.x, -q.y, -q.z, q.w);
-        public static Quaternion Slerp(Quaternion a, Quaternion b, float t) => Euler(0, 0, Mathf.LerpAngle(a.Z, b.Z, t));
-        public static Quaternion Lerp(Quaternion a, Quaternion b, float t) => Slerp(a, b, t);
-        public static Quaternion RotateTowards(Quaternion from, Quaternion to, float maxDegreesDelta) =>
-            Euler(0, 0, Mathf.MoveTowardsAngle(from.Z, to.Z, maxDegreesDelta));
 
         public static Quaternion operator *(Quaternion a, Quaternion b) => Euler(0, 0, a.Z + b.Z);
         public static Vector3 operator *(Quaternion q, Vector3 v)
