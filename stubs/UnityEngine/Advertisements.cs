@@ -14,15 +14,11 @@ namespace UnityEngine.Advertisements
     {
         public static bool isSupported => true;
         public static bool isInitialized { get; private set; }
-        public static string gameId { get; private set; }
-        public static bool testMode { get; private set; }
         // What Show(placementId, options) reports; set only by tests.
         public static ShowResult nextResult = ShowResult.Failed;
 
         public static void Initialize(string gameId, bool testMode)
         {
-            Advertisement.gameId = gameId;
-            Advertisement.testMode = testMode;
             isInitialized = true;
             Player.Out.WriteLine($"ads: initialized {gameId}{(testMode ? " (test mode)" : "")}");
         }
@@ -38,8 +34,6 @@ namespace UnityEngine.Advertisements
         internal static void Reset()
         {
             isInitialized = false;
-            gameId = null;
-            testMode = false;
             nextResult = ShowResult.Failed;
         }
     }
