@@ -65,8 +65,9 @@ public class ProgressTests
         Assert.Equal(gold, Gold);
         Assert.NotNull(GameObject.Find("Failure"));
 
-        Advertisement.nextResult = ShowResult.Finished;
+        Advertisement.AnswerForTests(ShowResult.Finished);
         Player.Command("click Video");
+        Advertisement.AnswerForTests(ShowResult.Failed);
         Assert.Equal(gold + 100, Gold);
         Assert.True(SaveGame.Instance.adsOn);
     }

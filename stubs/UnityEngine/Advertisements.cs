@@ -1,4 +1,5 @@
-// Stand-in for Unity's ads service (not Unity): no ad ever plays.
+// Stand-in for Unity's ads service (not Unity): no ad ever plays. A rewarded video answers Failed
+// unless a test's own call to AnswerForTests says otherwise; play never sets that test switch.
 using System;
 
 namespace UnityEngine.Advertisements
@@ -14,8 +15,8 @@ namespace UnityEngine.Advertisements
     {
         public static bool isSupported => true;
         public static bool isInitialized { get; private set; }
-        // What Show(placementId, options) reports; set only by tests.
-        public static ShowResult nextResult = ShowResult.Failed;
+        // What Show(placementId, options) reports: Failed unless a test's own AnswerForTests says otherwise.
+        static ShowResult nextResult = ShowResult.Failed;
 
         public static void Initialize(string gameId, bool testMode)
         {
@@ -30,6 +31,8 @@ namespace UnityEngine.Advertisements
             Player.Out.WriteLine($"ads: {placementId} would show here: {nextResult}");
             options?.resultCallback?.Invoke(nextResult);
         }
+
+        public static void AnswerForTests(ShowResult result) => nextResult = result;
 
         internal static void Reset()
         {

@@ -1,4 +1,5 @@
-// Stand-in for Unity's billing service (not Unity): the store answers unpaid unless a test says otherwise.
+// Stand-in for Unity's billing service (not Unity): the store answers unpaid unless a test's own call
+// to AnswerPaidForTests says otherwise; play never sets that test switch.
 using UnityEngine.Events;
 using UnityEngine.EventSystems;
 
