@@ -162,13 +162,13 @@ public class SelectMenuControl : MonoBehaviour {
 		}
 
 		// Player two's random suit excludes player one's suit, so resolving player one first
-		// matters; with only that suit in the pool, the list is empty and indexing throws.
+		// matters; when it is the only suit owned, player two takes from the pool as it is.
 		if (p2DefaultSuit < 0) {
 			if (p2DefaultSuit == -1) {
 				var allSuits = SuitManager.Instance.GetOwnedSuits ();
 				var list = allSuits.ToList ();
 				for (int i = list.Count - 1; i >= 0; i--)
-					if (list [i].identifier == p1DefaultSuit) {
+					if (list [i].identifier == p1DefaultSuit && list.Count > 1) {
 						list.RemoveAt (i);
 						break;
 					}

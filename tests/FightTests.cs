@@ -83,6 +83,16 @@ public class FightTests
     }
 
     [Fact]
+    public void FreshSaveRandomOwnedSuitDuelStartsInTheOnlySuit()
+    {
+        Menu();
+        Player.Command("click P2RandomOwnedSuit");
+        Go();
+        Assert.Equal(GameState.Instance.p1SuitId, GameState.Instance.p2SuitId);
+        Assert.Contains(SceneManager.GetActiveScene().name, new[] { "Dojo", "Rooftop" });
+    }
+
+    [Fact]
     public void AIBeatsAnIdlePlayerAndRetryReplaysTheDuel()
     {
         SelectMenuControl menu = Menu();
