@@ -160,7 +160,8 @@ namespace Example
 
     /// <summary>
     /// Example scaffolding, not a game class: names the copies the display managers make after
-    /// what they show ("Weapon2", "Suit1"), so that commands can click one. Runs after them.
+    /// their template and what they show ("Weapon2", "P1SuitDisplay1"), so that commands can click
+    /// one; the custom duel's random picks (negative ids) keep their names. Runs after them.
     /// </summary>
     public class NameDisplays : MonoBehaviour
     {
@@ -172,11 +173,17 @@ namespace Example
             this.enabled = false;
             foreach (WeaponDisplay display in weapons.displays)
             {
-                display.name = "Weapon" + display.info.identifier;
+                if (display.info.identifier >= 0)
+                {
+                    display.name = weapons.displayTemplate.name + display.info.identifier;
+                }
             }
             foreach (SuitDisplay display in suits.displays)
             {
-                display.name = "Suit" + display.info.identifier;
+                if (display.info.identifier >= 0)
+                {
+                    display.name = suits.displayTemplate.name + display.info.identifier;
+                }
             }
         }
     }

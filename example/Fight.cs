@@ -45,6 +45,9 @@ namespace Example
                     weapon.SetWeapon(new WeaponManager.WeaponInfo { identifier = id, name = name }, false);
                     weapons.displays.Add(weapon);
                 }
+                NameDisplays names = Build.Add<NameDisplays>(side + "NameDisplays");
+                names.weapons = weapons;
+                names.suits = suits;
             }
             Build.Button("P2Player", null, () => menu.p2Controller = Ctl.player2);
             Build.Button("P2BasicAI", null, () => menu.p2Controller = Ctl.aiBasic);
