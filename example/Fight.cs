@@ -23,6 +23,7 @@ namespace Example
             SelectMenuControl menu = Build.Add<SelectMenuControl>("SelectMenuControl");
             menu.p1Controller = Ctl.player1;
             menu.p2Controller = Ctl.aiAdvanced;
+            menu.p1Health = 100;
             foreach (bool p1 in new[] { true, false })
             {
                 string side = p1 ? "P1" : "P2";
