@@ -20,9 +20,9 @@ public class IAPManager : MonoBehaviour
     /// </summary>
     public void AddMoney(int gold, int silver, bool success, bool purchase)
     {
+        failureBox.SetActive(!success);
         if (!success)
         {
-            failureBox.SetActive(true);
             return;
         }
         int oldGold = GameState.Instance.gold;

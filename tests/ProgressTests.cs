@@ -49,6 +49,7 @@ public class ProgressTests
         Assert.Equal(silver + 1000, GameState.Instance.silver);
         Assert.False(SaveGame.Instance.adsOn);
         Assert.Equal("100", Text("SuccessGold"));
+        Assert.Null(GameObject.Find("Failure"));
         Player.Wait(1);
         int shown = int.Parse(Text("Gold"));
         Assert.InRange(shown, gold + 1, gold + 99);
