@@ -46,7 +46,7 @@ namespace Example
             levels.repeatClearFraction = 4;
             levels.levels = new[]
             {
-                Level(1, "Dojo", 60, 0.5f, 0.9f, 1, 0, C.baseController),
+                Level(1, "Dojo", 60, 0.5f, 0.9f, 1, 0, C.none),
                 Level(2, "Rooftop", 80, 0.7f, 0.7f, 2, 1, C.basicController),
                 Level(3, "Dojo", 100, 0.9f, 0.6f, 1, 2, C.basicController),
                 Level(4, "Rooftop", 130, 1, 0.5f, 2, 3, C.advancedController),

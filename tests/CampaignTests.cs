@@ -77,7 +77,7 @@ public class CampaignTests
         Player.Command("click Go");
         Assert.Equal("Dojo", SceneManager.GetActiveScene().name);
         Assert.Equal((60f, 0.5f, 0.9f, 1, 0), (State.p2Health, State.p2AttackPercentage, State.p2AIReactionTime, State.p2SuitId, State.p2WeaponId));
-        Assert.Equal(typeof(BaseAIController), State.p2Controller);
+        Assert.Equal(typeof(EmptyController), State.p2Controller);
         Assert.Equal((20, 200, -1), (State.gameOverPackage.gold, State.gameOverPackage.silver, State.gameOverPackage.weapon));
         Assert.Equal(60f, GameControl.Instance.p2Ninja.health);
 
