@@ -20,17 +20,17 @@ namespace Example
 
         static void LevelSelect()
         {
-            // Chapters sit side by side one width apart; the hardcore row sits below the first.
+            // Chapters sit side by side one width apart, fifteen levels each; the Eclipse page stays
+            // empty for after level 45. The hardcore row sits below the first.
             LevelSelectNavigator nav = Build.Add<LevelSelectNavigator>("Pages");
             AudioSource sound = Build.Sound("LevelSound", null);
             Image locked = Build.Prefab("Locked", typeof(Image)).GetComponent<Image>();
-            string[] titles = { "Chapter 1: The Dojo", "Chapter 2: coming soon", "Chapter 3: coming soon", "Eclipse" };
-            int[][] levels = { new[] { 1, 2, 3, 4, 5 }, new int[0], new int[0], new[] { 45 } };
+            string[] titles = { "Chapter 1: The Dojo", "Chapter 2: The Rooftops", "Chapter 3: The Long Night", "Eclipse" };
             for (int c = 0; c < titles.Length; c++)
             {
                 Transform page = Build.Text("Chapter" + c, nav.transform, titles[c]).transform;
                 page.localPosition = new Vector3(c * nav.width, 0, 0);
-                foreach (int id in levels[c])
+                for (int id = 15 * c + 1; id <= 15 * c + 15 && id <= 45; id++)
                 {
                     LevelButton(id, page, locked, sound);
                 }

@@ -1,3 +1,4 @@
+using System.Linq;
 using UnityEngine;
 using C = LevelSelectButton.ControllerType;
 using Line = DialogueCard.DialogueStruct;
@@ -40,7 +41,7 @@ namespace Example
             go.GetComponent<SuitManager>().suits = suits;
             go.GetComponent<SuitImageManager>().allSuitImages = images;
 
-            // The example's first chapter ends at level 5.
+            // The hardcore row opens after level 5, before the first chapter's end.
             go.GetComponent<SaveGame>().hardcoreUnlockLevel = 5;
             LevelManager levels = go.GetComponent<LevelManager>();
             levels.repeatClearFraction = 4;
@@ -84,6 +85,22 @@ namespace Example
                 Preview(1, previews[0]), Preview(2, previews[1]), Preview(3, previews[0]),
                 Preview(4, previews[1]), Preview(5, previews[0]), Preview(45, previews[2]),
             };
+
+            // Levels 6-44 reuse the arenas, suits and weapons with one briefing card; the enemy rises
+            // from level 5's to level 45's.
+            LevelMetadataManager metadata = go.GetComponent<LevelMetadataManager>();
+            LevelPreviewManager preview = go.GetComponent<LevelPreviewManager>();
+            for (int id = 6; id < 45; id++)
+            {
+                float t = (id - 5) / 40f;
+                bool roof = id % 2 == 0;
+                string name = roof ? "Mika" : "Haru";
+                levels.levels = levels.levels.Append(Level(id, roof ? "Rooftop" : "Dojo", 160 + 140 * t, 1.1f + 0.2f * t,
+                    0.4f - 0.1f * t, roof ? 2 : 1, 2 + 3 * (id - 5) / 40, C.advancedController)).ToArray();
+                metadata.allMetadata = metadata.allMetadata.Append(Meta(id, "Trial " + id, (int)(60 + 140 * t), (int)(600 + 1400 * t), -1,
+                    Say(true, name, "Not good enough yet.", rival), Say(true, name, "Trial " + id + ". Again!", rival))).ToArray();
+                preview.allLevelPreviews = preview.allLevelPreviews.Append(Preview(id, previews[roof ? 1 : 0])).ToArray();
+            }
         }
 
         static LevelManager.Level Level(int id, string scene, float health, float attack, float reaction, int suit, int weapon, C controller)

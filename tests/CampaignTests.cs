@@ -41,23 +41,31 @@ public class CampaignTests
         Player.Wait(1);
         Assert.Equal((2, -3840f), (Save.chapterNumber, pages.localPosition.x));
 
-        Save.currentLevel = 5;
-        Save.Save();
+        Save.currentLevel = 4;
+        Play(5);
+        Win();
         Start("LevelSelect", folder);
         pages = GameObject.Find("Pages").transform;
         Assert.Equal(-3840f, pages.localPosition.x);
-        Assert.True(Clickable("Level5"));
+        Assert.True(Clickable("Level6"));
         Assert.False(Clickable("Level45"));
         Player.Command("click NextChapter");
         Player.Command("click HardcoreToggle");
         Player.Wait(1);
         Assert.Equal((0f, 1440f, "Normal"), (pages.localPosition.x, pages.localPosition.y, Text("HardcoreText")));
 
+        // With progress 44, level 45 sits on the last page the navigator reaches; with 45, the Eclipse page opens.
+        Save.currentLevel = 44;
+        Save.Save();
+        Start("LevelSelect", folder);
+        Player.Command("click PrevChapter");
+        Player.Wait(1);
+        Assert.Equal(0f, GameObject.Find("Level45").transform.position.x);
         Save.currentLevel = 45;
         Save.Save();
         Start("LevelSelect", folder);
         Assert.True(Save.hardcore);
-        Player.Command("click PrevChapter");
+        Player.Command("click NextChapter");
         Assert.Equal(3, Save.chapterNumber);
         Player.Command("click Level45");
         Assert.Equal(("LevelMenu", 45), (SceneManager.GetActiveScene().name, State.activeLevel));
