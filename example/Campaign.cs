@@ -65,6 +65,7 @@ namespace Example
             menu.backgroundImage = Build.Image("Background", t);
             menu.levelName = Build.Text("LevelName", t);
             menu.scrollRect = Build.Add<ScrollRect>("DialogueScroll", t);
+            menu.scrollRect.gameObject.AddComponent<Button>().onClick.AddListener(menu.ShowNextDialogue);
             menu.dialogueWindow = Build.Add<VerticalLayoutGroup>("Dialogue", menu.scrollRect.transform);
             menu.cardL = Card<DialogueCard>("CardL");
             menu.cardR = Card<DialogueCard>("CardR");
