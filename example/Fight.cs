@@ -72,7 +72,18 @@ namespace Example
             go.sceneNames = new[] { "Dojo", "Rooftop" };
             go.winObject = GameOver("WinPanel", "You win!");
             go.loseObject = GameOver("LossPanel", "You lose.");
+            RandomTipDialogueCard tip = Build.Add<RandomTipDialogueCard>("TipCard", go.loseObject.transform);
+            tip.faceImage = Build.Image("Face", tip.transform);
+            tip.nameText = Build.Text("Speaker", tip.transform);
+            tip.dialogueText = Build.Text("Line", tip.transform);
+            tip.tips = new[] { Tip("Hold both buttons to jump."), Tip("Quick hits in a row build a combo."),
+                Tip("Upgrade your blade in the Armoury."), Tip("A bomb crate goes off a while after a touch.") };
             Menus.Nav("Back", "Home");
+        }
+
+        static DialogueCard.DialogueStruct Tip(string text)
+        {
+            return new DialogueCard.DialogueStruct { name = "Sensei", text = text, face = Build.Sprite("Sensei face") };
         }
 
         public static SuitDisplay SuitDisplay(GameObject go)

@@ -27,7 +27,9 @@ namespace Example
             Bar();
             Build.Add<AdInitialise>("AdInitialise");
             Build.Add<AdDisplay>("AdDisplay");
-            Build.Text("TutorialHint", null, "Tip: Level Select starts the story.").gameObject.AddComponent<TutorialObject>();
+            GameObject hint = Build.Text("TutorialHint", null, "Tip: Level Select starts the story.").gameObject;
+            hint.AddComponent<TutorialObject>();
+            hint.AddComponent<Bob>();
         }
 
         static void Settings()
