@@ -20,17 +20,17 @@ namespace Example
 
         static void LevelSelect()
         {
-            // Chapters sit side by side one width apart; the hardcore row sits below the first.
+            // Chapters sit side by side one width apart, fifteen levels each; the Eclipse page stays
+            // empty for after level 45. The hardcore row sits below the first.
             LevelSelectNavigator nav = Build.Add<LevelSelectNavigator>("Pages");
             AudioSource sound = Build.Sound("LevelSound", null);
             Image locked = Build.Prefab("Locked", typeof(Image)).GetComponent<Image>();
-            string[] titles = { "Chapter 1: The Dojo", "Chapter 2: coming soon", "Chapter 3: coming soon", "Eclipse" };
-            int[][] levels = { new[] { 1, 2, 3, 4, 5 }, new int[0], new int[0], new[] { 45 } };
+            string[] titles = { "Chapter 1: The Dojo", "Chapter 2: The Rooftops", "Chapter 3: The Long Night", "Eclipse" };
             for (int c = 0; c < titles.Length; c++)
             {
                 Transform page = Build.Text("Chapter" + c, nav.transform, titles[c]).transform;
                 page.localPosition = new Vector3(c * nav.width, 0, 0);
-                foreach (int id in levels[c])
+                for (int id = 15 * c + 1; id <= 15 * c + 15 && id <= 45; id++)
                 {
                     LevelButton(id, page, locked, sound);
                 }
@@ -65,6 +65,7 @@ namespace Example
             menu.backgroundImage = Build.Image("Background", t);
             menu.levelName = Build.Text("LevelName", t);
             menu.scrollRect = Build.Add<ScrollRect>("DialogueScroll", t);
+            menu.scrollRect.gameObject.AddComponent<Button>().onClick.AddListener(menu.ShowNextDialogue);
             menu.dialogueWindow = Build.Add<VerticalLayoutGroup>("Dialogue", menu.scrollRect.transform);
             menu.cardL = Card<DialogueCard>("CardL");
             menu.cardR = Card<DialogueCard>("CardR");
@@ -160,7 +161,8 @@ namespace Example
 
     /// <summary>
     /// Example scaffolding, not a game class: names the copies the display managers make after
-    /// what they show ("Weapon2", "Suit1"), so that commands can click one. Runs after them.
+    /// their template and what they show ("Weapon2", "P1SuitDisplay1"), so that commands can click
+    /// one; the custom duel's random picks (negative ids) keep their names. Runs after them.
     /// </summary>
     public class NameDisplays : MonoBehaviour
     {
@@ -172,11 +174,17 @@ namespace Example
             this.enabled = false;
             foreach (WeaponDisplay display in weapons.displays)
             {
-                display.name = "Weapon" + display.info.identifier;
+                if (display.info.identifier >= 0)
+                {
+                    display.name = weapons.displayTemplate.name + display.info.identifier;
+                }
             }
             foreach (SuitDisplay display in suits.displays)
             {
-                display.name = "Suit" + display.info.identifier;
+                if (display.info.identifier >= 0)
+                {
+                    display.name = suits.displayTemplate.name + display.info.identifier;
+                }
             }
         }
     }

@@ -23,6 +23,7 @@ namespace Example
             SelectMenuControl menu = Build.Add<SelectMenuControl>("SelectMenuControl");
             menu.p1Controller = Ctl.player1;
             menu.p2Controller = Ctl.aiAdvanced;
+            menu.p1Health = 100;
             foreach (bool p1 in new[] { true, false })
             {
                 string side = p1 ? "P1" : "P2";
@@ -45,6 +46,9 @@ namespace Example
                     weapon.SetWeapon(new WeaponManager.WeaponInfo { identifier = id, name = name }, false);
                     weapons.displays.Add(weapon);
                 }
+                NameDisplays names = Build.Add<NameDisplays>(side + "NameDisplays");
+                names.weapons = weapons;
+                names.suits = suits;
             }
             Build.Button("P2Player", null, () => menu.p2Controller = Ctl.player2);
             Build.Button("P2BasicAI", null, () => menu.p2Controller = Ctl.aiBasic);
@@ -68,7 +72,18 @@ namespace Example
             go.sceneNames = new[] { "Dojo", "Rooftop" };
             go.winObject = GameOver("WinPanel", "You win!");
             go.loseObject = GameOver("LossPanel", "You lose.");
+            RandomTipDialogueCard tip = Build.Add<RandomTipDialogueCard>("TipCard", go.loseObject.transform);
+            tip.faceImage = Build.Image("Face", tip.transform);
+            tip.nameText = Build.Text("Speaker", tip.transform);
+            tip.dialogueText = Build.Text("Line", tip.transform);
+            tip.tips = new[] { Tip("Hold both buttons to jump."), Tip("Quick hits in a row build a combo."),
+                Tip("Upgrade your blade in the Armoury."), Tip("A bomb crate goes off a while after a touch.") };
             Menus.Nav("Back", "Home");
+        }
+
+        static DialogueCard.DialogueStruct Tip(string text)
+        {
+            return new DialogueCard.DialogueStruct { name = "Sensei", text = text, face = Build.Sprite("Sensei face") };
         }
 
         public static SuitDisplay SuitDisplay(GameObject go)
