@@ -156,13 +156,14 @@ public class AdvancedAIController : BaseAIController
             TurnTowardsOtherPlayer();
         }
 
-        // Penalises the tactic only once per freeze; the flag is cleared when this ninja
-        // unfreezes.
+        // Penalises the tactic only once per freeze, and only one still in play; the flag is
+        // cleared when this ninja unfreezes.
         if (ninjaScript.Frozen)
         {
             if(!effectivenessDecreased)
             {
-                DecreaseTacticEffectiveness(tactic);
+                if (tactic.isValid)
+                    DecreaseTacticEffectiveness(tactic);
                 tactic.isValid = false;
                 effectivenessDecreased = true;
             }

@@ -21,8 +21,9 @@ public class Parachute : MonoBehaviour
         // second.
         size.x -= 2f / collapseTime * Time.deltaTime;
         size.y -= 1f / collapseTime * Time.deltaTime;
-        // The object is destroyed before reaching zero scale, so the scale never goes negative.
-        if(size.y <= 0.1)
+        // The object is destroyed before either side reaches zero scale, so the scale never goes
+        // negative.
+        if(size.x <= 0.1 || size.y <= 0.1)
         {
             Destroy(gameObject);
         }
