@@ -119,53 +119,53 @@ public class CameraTracker : MonoBehaviour {
 	/// </summary>
 	private float GetMinX()
 	{
-		float num = float.MaxValue;
+		float minX = float.MaxValue;
 		foreach(GameObject obj in objectsToTrack)
 		{
-			if(obj.transform.position.x < num)
+			if(obj.transform.position.x < minX)
 			{
-				num = obj.transform.position.x;
+				minX = obj.transform.position.x;
 			}
 		}
-		return num;
+		return minX;
 	}
 
 	private float GetMaxX()
 	{
-		float num = float.MinValue;
+		float maxX = float.MinValue;
 		foreach(GameObject obj in objectsToTrack)
 		{
-			if(obj.transform.position.x > num)
+			if(obj.transform.position.x > maxX)
 			{
-				num = obj.transform.position.x;
+				maxX = obj.transform.position.x;
 			}
 		}
-		return num;
+		return maxX;
 	}
 
 	private float GetMinY()
 	{
-		float num = float.MaxValue;
+		float minY = float.MaxValue;
 		foreach(GameObject obj in objectsToTrack)
 		{
-			if(obj.transform.position.y < num)
+			if(obj.transform.position.y < minY)
 			{
-				num = obj.transform.position.y;
+				minY = obj.transform.position.y;
 			}
 		}
-		return num;
+		return minY;
 	}
 
 	private float GetMaxY()
 	{
-		float num = float.MinValue;
+		float maxY = float.MinValue;
 		foreach(GameObject obj in objectsToTrack)
 		{
-			if(obj.transform.position.y > num)
+			if(obj.transform.position.y > maxY)
 			{
-				num = obj.transform.position.y;
+				maxY = obj.transform.position.y;
 			}
 		}
-		return num;
+		return maxY;
 	}
 }

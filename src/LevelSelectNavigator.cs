@@ -34,8 +34,8 @@ public class LevelSelectNavigator : MonoBehaviour
         Vector3 pos = transform.localPosition;
         // Each chapter sits one screen width further left. For example, chapter 2 with width 1920
         // gives x = -3840.
-        float everlasting = currentChapter * -width;
-        pos.x = everlasting;
+        float targetX = currentChapter * -width;
+        pos.x = targetX;
         transform.localPosition = pos;
         this.enabled = false;
         if(hardcore) {
@@ -68,19 +68,19 @@ public class LevelSelectNavigator : MonoBehaviour
     void Update()
     {
         Vector3 pos = transform.localPosition;
-        float everlasting = currentChapter * -width;
+        float targetX = currentChapter * -width;
         float scaledSpeed = speed * Time.deltaTime;
         // Snaps to the target once within one frame's step, so the slide never oscillates, then
         // stops updating.
-        if (Mathf.Abs(everlasting - pos.x) <= scaledSpeed)
+        if (Mathf.Abs(targetX - pos.x) <= scaledSpeed)
         {
-            pos.x = everlasting;
+            pos.x = targetX;
             transform.localPosition = pos;
             this.enabled = false;
         }
         else
         {
-            pos.x += scaledSpeed * Mathf.Sign(everlasting - pos.x);
+            pos.x += scaledSpeed * Mathf.Sign(targetX - pos.x);
             transform.localPosition = pos;
         }
     }

@@ -15,11 +15,11 @@ public class SpeedMultiplier
         this.id = id;
     }
 
-    public void ChangeSpeed(SpeedMultiplier dm)
+    public void ChangeSpeed(SpeedMultiplier sm)
     {
         // Only the value is copied. The id stays the same, so an existing entry can be refreshed
         // in place.
-        multiplier = dm.multiplier;
+        multiplier = sm.multiplier;
     }
 
     public float Multiplier
@@ -27,9 +27,9 @@ public class SpeedMultiplier
         get { return multiplier; }
     }
 
-    public bool SameID(SpeedMultiplier dm)
+    public bool SameID(SpeedMultiplier sm)
     {
-        return dm.id == id;
+        return sm.id == id;
     }
 
     public bool SameID(char id)
