@@ -15,8 +15,7 @@ public class AdInitialise : MonoBehaviour
     private void Start()
     {
         // Only the Android id is passed to Initialize; the iOS id field is never read.
-        string gameId = null;
-        gameId = androidGameId;
+        string gameId = androidGameId;
 
         // Initialize is skipped when ads are unsupported or already started, so this may sit in
         // several scenes.

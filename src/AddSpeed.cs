@@ -34,7 +34,7 @@ public class AddSpeed : MonoBehaviour
         if (ninja != null)
         {
             // A true result leaves the crate in place and adds no second remover.
-            bool changed = ninja.AddSpeedMultiplier((new SpeedMultiplier(speedMultiplier, MULTIPLIER_ID)));
+            bool changed = ninja.AddSpeedMultiplier(new SpeedMultiplier(speedMultiplier, MULTIPLIER_ID));
             if (changed)
             {
                 return;

@@ -383,7 +383,7 @@ public class AdvancedAIController : BaseAIController
 
         // Keeps the current move while it still scores above 0.5, so moves are not swapped every
         // tick.
-        if (tactic.isValid && tactic.type == targetType && currentWinTableRow[(int)tactic.number] > 0.5f)
+        if (tactic.isValid && tactic.type == targetType && currentWinTableRow[tactic.number] > 0.5f)
         {
             return tactic;
         }

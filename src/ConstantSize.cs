@@ -15,7 +15,7 @@ public class ConstantSize : MonoBehaviour {
         {
             activeCamera = GameControl.Instance.c;
         }
-        originalZoom = activeCamera.orthographicSize; ;
+        originalZoom = activeCamera.orthographicSize;
 	}
 	
 	// Update is called once per frame

@@ -23,9 +23,9 @@ public class HealthAdjuster : MonoBehaviour
     {
         // Writes the slider value into the select menu every frame, so p2Health always follows the
         // slider.
-        text.text = (slider.value).ToString();
+        text.text = slider.value.ToString();
         SelectMenuControl.Instance.p2Health = slider.value;
-        goldText.text = (SelectMenuControl.Instance.GetGold()).ToString();
+        goldText.text = SelectMenuControl.Instance.GetGold().ToString();
         // Silver is always ten times the gold figure, for example 5 gold shows 50 silver.
         silverText.text = (SelectMenuControl.Instance.GetGold() * 10).ToString();
     }

@@ -179,7 +179,7 @@ public class LevelMenu : MonoBehaviour, ProgressBar.IProgressionable
             GameState.Instance.p1AttackPercentage = WeaponManager.levelAttackBoost[SaveGame.Instance.GetWeaponSave(GameState.Instance.equippedWeaponID).level];
         }
 
-        float health = 99.99f;
+        float health;
         // A trueHealth below 1 means it is unset, so the level's enemyHealth is used instead.
         if (metadata.trueHealth < 1)
         {
@@ -194,7 +194,7 @@ public class LevelMenu : MonoBehaviour, ProgressBar.IProgressionable
         // Difficulty is the enemy's effective health times its attack, over the player's attack
         // times health. For example, 150 HP times 1.0 over 1.0 times 100 gives 1.5, which rates as
         // hard.
-        difficultyPercentage = health * (level.enemyAttackPercentage) / (GameState.Instance.p1AttackPercentage * GameState.Instance.p1Health);
+        difficultyPercentage = health * level.enemyAttackPercentage / (GameState.Instance.p1AttackPercentage * GameState.Instance.p1Health);
     }
 
     void Go()
@@ -203,7 +203,7 @@ public class LevelMenu : MonoBehaviour, ProgressBar.IProgressionable
         goAudio.Play();
         LevelManager.Level level = LevelManager.Instance.GetLevelFromID(GameState.Instance.activeLevel);
         // The fight always uses enemyHealth; trueHealth only affects the displayed rating.
-        GameState.Instance.p2Health = (level.enemyHealth * level.upgradeHealthMultiplier);
+        GameState.Instance.p2Health = level.enemyHealth * level.upgradeHealthMultiplier;
         GameState.Instance.p2SuitId = LevelManager.Instance.GetSuitID(level.enemySuitID);
         GameState.Instance.p2WeaponId = level.enemyWeaponID;
         GameState.Instance.p2Controller = level.GetController(level.controllerType);

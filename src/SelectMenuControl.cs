@@ -86,7 +86,7 @@ public class SelectMenuControl : MonoBehaviour {
 
 		// Exponent maps health to gold: 250/10 = 25, and log base just under 8 gives about 1.55,
 		// so 800 health yields close to 250.
-		exponent = Mathf.Log ((float)maxGold / (float)minGold, 8 - 0.00001f);
+		exponent = Mathf.Log ((float)maxGold / minGold, 8 - 0.00001f);
 	}
 
 	/// <summary>

@@ -45,7 +45,7 @@ public class UpgradeButton : MonoBehaviour {
 		// Boost is looked up by the current level, so level 2 with a 0.15 boost shows "Level 2
 		// 15% damage".
 		levelText.text = level + SaveGame.Instance.GetWeaponSave (GameState.Instance.equippedWeaponID).level + "    " +
-		Mathf.Round((WeaponManager.levelAttackBoost[SaveGame.Instance.GetWeaponSave (GameState.Instance.equippedWeaponID).level]*100)) + "% " + damage;
+		Mathf.Round(WeaponManager.levelAttackBoost[SaveGame.Instance.GetWeaponSave (GameState.Instance.equippedWeaponID).level]*100) + "% " + damage;
 
 	}
 
