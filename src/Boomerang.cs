@@ -37,7 +37,7 @@ public class Boomerang : Projectile {
                 toNinja = toNinja.normalized * returnSpeed;
             }
 
-            trail.transform.eulerAngles = new Vector3(0, 0, 180 / Mathf.PI * Mathf.Atan2(toNinja.y, toNinja.x));
+            trail.transform.eulerAngles = new Vector3(0, 0, Mathf.Rad2Deg * Mathf.Atan2(toNinja.y, toNinja.x));
             rb2d.velocity = toNinja;
         }
         else
