@@ -332,7 +332,7 @@ public class Eclipse : Ninja
             Projectile newLaser = MonoBehaviour.Instantiate(laser, 
                 eclipse.transform.position, 
                 Quaternion.Euler(0,0,180f - Vector2.SignedAngle(eclipse.otherNinja.transform.position - eclipse.transform.position, Vector2.left)));
-            // The three false flags are passed to Init, whose code is not shown here.
+            // The laser keeps the place and aim it was spawned with, and flies through what it hits.
             newLaser.Init(eclipse.gameObject, false, false, false);
             GameControl.Instance.cs.PerkShake();
         }

@@ -37,7 +37,6 @@ public class LevelSelectNavigator : MonoBehaviour
         float targetX = currentChapter * -width;
         pos.x = targetX;
         transform.localPosition = pos;
-        this.enabled = false;
         if(hardcore) {
             Vector2 pos2 = transform.localPosition;
             pos2.y = hardcorePos;
